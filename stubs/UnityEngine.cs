@@ -182,7 +182,7 @@ public static class Physics {
 		var unit = direction * (1 / direction.magnitude);
 		hitInfo = new RaycastHit();
 		float nearest = maxDistance;
-		foreach (var c in Engine.Scene.Where(o => o.activeSelf && (layerMask & 1 << o.layer) != 0).SelectMany(o => o.components).OfType<Collider>()) {
+		foreach (var c in Engine.Active<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0)) {
 			float enter = 0, exit = float.MaxValue;
 			for (int axis = 0; axis < 3; axis++) {
 				float low = (c.transform.position[axis] - c.size[axis] / 2 - origin[axis]) / unit[axis];
@@ -264,7 +264,7 @@ public static class Engine {
 	public static void Step(float seconds) {
 		Time.deltaTime = seconds;
 		Time.time += seconds;
-		var live = Scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
+		var live = Active<Behaviour>().Where(b => b.enabled).ToList();
 		var fresh = live.Where(seen.Add).ToList();
 		Call(fresh, "Awake");
 		Call(fresh, "Start");
@@ -279,7 +279,7 @@ public static class Engine {
 			destroys.Remove(d);
 			Scene.Remove(d.target as GameObject);
 		}
-		foreach (var body in Scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<Rigidbody>()) {
+		foreach (var body in Active<Rigidbody>()) {
 			body.velocity = body.velocity * Math.Max(0, 1 - body.drag * seconds);
 			body.transform.position = body.transform.position + body.velocity * seconds;
 		}
@@ -295,6 +295,9 @@ public static class Engine {
 		destroys.Clear();
 		Time.time = 0;
 	}
+
+	// The components of type T on the active objects of the scene.
+	internal static IEnumerable<T> Active<T>() => Scene.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>();
 
 	static void Call(List<Behaviour> behaviours, string message) {
 		foreach (var b in behaviours)
