@@ -36,6 +36,7 @@ public class AI_Script : MonoBehaviour {
     //Use this for initialization
     public void Start () {
 		RaceFinishTime = 0;
+		time = Time.time;
 		position = 0;
 		activeWayPoint = WayPoint.start;
 		rigidbody.centerOfMass = new Vector3(0, 0, 0);
@@ -111,20 +112,20 @@ public class AI_Script : MonoBehaviour {
 	/*
 	 * timeCount : tempo trascorso dall'inizio della gara in secondi
 	 */
-	private int time;
+	private float time;
 	private float timeCount;
 	// the main script that is projecting rays 
 	//and also making the AI Cars to move
 	
 	private bool slow = false;
 	public void FixedUpdate() {
-		// Elapsed race time in seconds; time is never assigned here, so it stays 0 and this is
-		// Time.time minus one second.
+		// Elapsed race time in seconds: the time since this car's Start, minus one second.
 		timeCount = Time.time - time - 1;	
 
-        Vector3 target = new Vector3(0, 0, 0);
+        Vector3 target = transform.position + transform.forward;
 
-		// While bol1 is true no waypoint is followed and the target stays at the world origin.
+		// While bol1 is true no waypoint is followed and the target stays straight ahead, so the car
+		// holds its heading.
 		if(!bol1)
 		{
 			target = activeWayPoint.CalculateTargetPosition(transform.position); //funzione che seguendo il waypoint successivo l'auto raggiunge il waypoint percercorro-{articalcore-
@@ -242,6 +243,7 @@ public class AI_Script : MonoBehaviour {
 	public void stopCar() {
 		rigidbody.velocity = Vector3.zero;
 		gameObject.rigidbody.useGravity = false;
+		gameFinished = true;
 	}
 	
 	//function that sets the PlayerCar reference

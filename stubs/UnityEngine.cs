@@ -55,6 +55,7 @@ public static class Mathf {
 	public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
 	public static float Abs(float f) => MathF.Abs(f);
 	public static float Ceil(float f) => MathF.Ceiling(f);
+	public static float Max(float a, float b) => MathF.Max(a, b);
 }
 
 public static class Random {

@@ -73,10 +73,12 @@ public class AiCarTests : SceneTest {
 	public void SwervesOncePerWaypointForABodyAhead() {
 		var route = Route(new Vector3(-10, 0, 10), new Vector3(-10, 0, 20));
 		Obstacle("Body", 8);
+		// Off the world origin, which lies to its left.
+		car.transform.position = new Vector3(10, 0, 0);
 		Engine.Step(0.02f);
 		Assert.Equal(-25, Steer, 3);
 		Run(0.04f, 0.02f);
-		// The target is the world origin, where the car stands.
+		// It holds its heading.
 		Assert.Equal(0, Steer, 3);
 		car.OnTriggerEnter(route[0].collider);
 		Run(0.04f, 0.02f);
@@ -124,10 +126,15 @@ public class AiCarTests : SceneTest {
 	[Fact]
 	public void FinishStoresTheRaceTimeAndStopsTheCar() {
 		Route(new Vector3(0, 0, 30));
+		// A later race: the car starts 3 seconds after the game.
+		car.gameObject.SetActive(false);
+		Run(3, 0.5f);
+		car.gameObject.SetActive(true);
 		car.rigidbody.velocity = new Vector3(0, 0, 9);
 		Run(5, 0.5f);
 		car.FinishTime();
-		Assert.Equal(4, AI_Script.RaceFinishTime, 3);
+		// From its first frame at 3.5 s to 8 s, less one second.
+		Assert.Equal(3.5f, AI_Script.RaceFinishTime, 3);
 		car.stopCar();
 		Assert.Equal(Vector3.zero, car.rigidbody.velocity);
 		Assert.False(car.rigidbody.useGravity);
