@@ -32,7 +32,7 @@ public class AI_Script : MonoBehaviour {
     private bool collion = false;
 	private float _originalRotX;
 	private float _originalRotZ;
-    private bool bol1 = false;
+    private bool swerving = false;
     //Use this for initialization
     public void Start () {
 		RaceFinishTime = 0;
@@ -124,11 +124,11 @@ public class AI_Script : MonoBehaviour {
 
         Vector3 target = transform.position + transform.forward;
 
-		// While bol1 is true no waypoint is followed and the target stays straight ahead, so the car
+		// While swerving is true no waypoint is followed and the target stays straight ahead, so the car
 		// holds its heading.
-		if(!bol1)
+		if(!swerving)
 		{
-			target = activeWayPoint.CalculateTargetPosition(transform.position); //funzione che seguendo il waypoint successivo l'auto raggiunge il waypoint percercorro-{articalcore-
+			target = activeWayPoint.CalculateTargetPosition(transform.position); //funzione che seguendo il waypoint successivo l'auto raggiunge il waypoint
 			route = 1;
 		}
 		
@@ -155,29 +155,29 @@ public class AI_Script : MonoBehaviour {
 	
 	public void Update () {
 		
-		Vector3 remoteWorkRaywd = new Vector3(transform.forward.x, transform.forward.y, transform.forward.z) * 40;
+		Vector3 rayDirection = transform.forward * 40;
 		
 		RaycastHit hit = new RaycastHit();
 		
 		// Rays start 0.6 units above each front wheel and reach 40 units along the car's forward
 		// axis, hitting only the layers in layerMask (layer 8 by default).
-		if(Physics.Raycast(new Vector3(frontLeftWheel.transform.position.x, frontLeftWheel.transform.position.y+0.6f, frontLeftWheel.transform.position.z), remoteWorkRaywd, out hit, 40, layerMask))
+		if(Physics.Raycast(new Vector3(frontLeftWheel.transform.position.x, frontLeftWheel.transform.position.y+0.6f, frontLeftWheel.transform.position.z), rayDirection, out hit, 40, layerMask))
 			if(hit.collider.gameObject.name == "Body" && path == 0)
 			{
-					if(bol1) 
-						bol1 = false;
+					if(swerving) 
+						swerving = false;
 					else 
-						bol1 = true;
+						swerving = true;
 					path = 1;
 					
 			}
-		if(Physics.Raycast(new Vector3(frontRightWheel.transform.position.x, frontRightWheel.transform.position.y+0.6f, frontRightWheel.transform.position.z), remoteWorkRaywd, out hit, 40, layerMask ))
+		if(Physics.Raycast(new Vector3(frontRightWheel.transform.position.x, frontRightWheel.transform.position.y+0.6f, frontRightWheel.transform.position.z), rayDirection, out hit, 40, layerMask ))
 			if(hit.collider.gameObject.name == "Body" && path == 0)
 			{
-					if(bol1) 
-						bol1 = false;
+					if(swerving) 
+						swerving = false;
 					else 
-						bol1 = true;
+						swerving = true;
 					path = 1;
 				
 			}
