@@ -16,26 +16,26 @@ public class CameraController : MonoBehaviour {
 	}
 	
 	public void AdjustCamera() {
-		var t = (SmoothFollow)gameObject.GetComponent(typeof(SmoothFollow));
+		var smoothFollow = (SmoothFollow)gameObject.GetComponent(typeof(SmoothFollow));
 		switch(cameraView){
 			case CameraView.CAMERA_1:
 				innerCamera.SetActive(false);
 			        outerCamera.enabled = true;
-		         	t.enabled = true;		        
-		       		t.distance = 5;
-		         	t.height = 3;
-		         	t.rotationDamping = 2;
+		         	smoothFollow.enabled = true;		        
+		       		smoothFollow.distance = 5;
+		         	smoothFollow.height = 3;
+		         	smoothFollow.rotationDamping = 2;
 		         	break;
 			case CameraView.CAMERA_2:
 			  		innerCamera.SetActive(false);
 			  		outerCamera.enabled = true;
-			  		t.enabled = true;
-			  		t.distance = 3;
-			  		t.height = 7;	
-			  	 	t.rotationDamping = 2;
+			  		smoothFollow.enabled = true;
+			  		smoothFollow.distance = 3;
+			  		smoothFollow.height = 7;	
+			  	 	smoothFollow.rotationDamping = 2;
 		 			break;
 			case CameraView.CAMERA_3:
-			  		t.enabled = false;
+			  		smoothFollow.enabled = false;
 			  		outerCamera.enabled = false;
 			  		innerCamera.SetActive(true);
 					break;
@@ -50,10 +50,9 @@ public class CameraController : MonoBehaviour {
 		}
 		
 		if(GUI.Button(new Rect(Screen.width - GetValue(200), GetValue(10), GetValue(80), GetValue(80)), "", buttonStyle)) {
-			// Wraps from the third view back to the first, which relies on CAMERA_1 to CAMERA_3
-			// being 0 to 2.
+			// Wraps from the third view back to the first.
 			cameraView = cameraView + 1;
-			if((int)cameraView>2) {
+			if(cameraView>CameraView.CAMERA_3) {
 				cameraView = CameraView.CAMERA_1;
 			}
 			AdjustCamera();
