@@ -40,7 +40,7 @@ public class AudioManager : MonoBehaviour
 	public void PlayCarEngineSound(float pitch)
 	{
 		// The pitch is still applied to an idle sound already playing when effects are off.
-		if(isSFXOn && !CarEngineIdleSound.isPlaying && !CarEngineIdleSound.isPlaying)
+		if(isSFXOn && !CarEngineIdleSound.isPlaying)
 			CarEngineIdleSound.Play();
 		if(CarEngineIdleSound.isPlaying)
 		CarEngineIdleSound.pitch = pitch;
@@ -68,8 +68,8 @@ public class AudioManager : MonoBehaviour
          // instance stays null until Start runs, so PlayButtonSound, PlayBeepSound and the setters
          // must not be called before it.
          instance = (AudioManager) gameObject.GetComponent(typeof(AudioManager));
-         instance.isBackgroundMusicOn =PlayerPrefs.GetInt("bgm")==1?true:false;
-         instance.isSFXOn =PlayerPrefs.GetInt("sfx")==1?true:false;
+         instance.isBackgroundMusicOn =PlayerPrefs.GetInt("bgm")==1;
+         instance.isSFXOn =PlayerPrefs.GetInt("sfx")==1;
 	}
 	
 	
@@ -78,10 +78,9 @@ public class AudioManager : MonoBehaviour
 	 */
 	public void PlayBackgroundMusic()
 	{
-		bool v = true;
 		if(instance == null)
 		     instance = (AudioManager) gameObject.GetComponent(typeof(AudioManager));
-		     if ( instance.isBackgroundMusicOn == v) {
+		     if ( instance.isBackgroundMusicOn) {
 			     bgm.Play();
 		     }
 	}
